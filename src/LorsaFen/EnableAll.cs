@@ -1,0 +1,41 @@
+namespace LorsaFen {
+    using System.Threading.Tasks;
+
+    internal class EnableAll {
+        public EnableAll(LorsaFenForm mainForm) {
+            this.MainForm = mainForm;
+        }
+
+        private LorsaFenForm MainForm { get; }
+
+        /// <summary>
+        /// True means work is starting: it shows the progress bar and disables every control. False
+        /// reverses this.
+        /// </summary>
+        public void Enable(bool enabled) {
+            if (enabled) {
+                this.MainForm.ProgressBarFormHide(true);
+                this.MainForm.ProgressBarEnabled = true;
+                this.MainForm.InstalButton.Enabled = false;
+                this.MainForm.ClearButton.Enabled = false;
+                this.MainForm.RemoveButton.Enabled = false;
+                this.MainForm.ComboBox.Enabled = false;
+                this.MainForm.UpdateButton.Enabled = false;
+                this.MainForm.CloseButton.Enabled = false;
+            }
+            else {
+                this.MainForm.ProgressBarFormHide(false);
+                this.MainForm.ProgressBarEnabled = false;
+                // Controls come back 200 ms later, after this call has already returned.
+                Task.Delay(200).ContinueWith(_ => {
+                    this.MainForm.InstalButton.Enabled = true;
+                    this.MainForm.ClearButton.Enabled = true;
+                    this.MainForm.RemoveButton.Enabled = true;
+                    this.MainForm.ComboBox.Enabled = true;
+                    this.MainForm.UpdateButton.Enabled = true;
+                    this.MainForm.CloseButton.Enabled = true;
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace LorsaFen {
+    using System;
+    using System.Drawing;
+    using System.IO;
+    using System.Linq;
+    using System.Windows.Forms;
+
+    internal class Images {
+        public Images(LorsaFenForm mainForm) {
+            string dataMod = mainForm.LocationDota + @"\materials\ensage_ui\lorsafen_zip\image\";
+            // A missing folder leaves the list view untouched.
+            if (!Directory.Exists(dataMod)) {
+                return;
+            }
+
+            ImageList imageList = new ImageList {ImageSize = new Size(256, 156), ColorDepth = ColorDepth.Depth32Bit};
+            string[] pics = Directory.GetFiles(dataMod, "*.jpg");
+
+            // Index i ties each list item to its image in imageList.
+            for (int i = 0; i < pics.Count(); i++) {
+                imageList.Images.Add(Image.FromFile(pics[i]));
+                // The item text is the file name without folder or extension, e.g.
+                // "...\image\hud.jpg" gives "hud".
+                mainForm.ListView.Items.Add(pics[i].Replace(dataMod, "").Replace(".jpg", ""), i);
+            }
+
+            mainForm.ListView.LargeImageList = imageList;
+        }
+    }
+}

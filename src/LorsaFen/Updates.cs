@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Xml;
+using MetroFramework;
+
+namespace LorsaFen
+{
+    class Updates
+    {
+        private LorsaFenForm MainForm { get; }
+
+        private WebClient WebClient { get; }
+
+        public Updates(LorsaFenForm mainform)
+        {
+            MainForm = mainform;
+            WebClient = new WebClient();
+            WebClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownloadProgressChanged);
+            WebClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCompleted);
+        }
+
+        public void LorsaFenUpdate()
+        {
+            MainForm.EnableAll.Enable(true);
+            Task.Run(() =>
+            {
+                var xml = new XmlDocument();
+                xml.Load("https://updates.example/LorsaFen/version");
+                var resultv1 = new Version(xml.GetElementsByTagName("version")[0].InnerText);
+                var resultv2 = new Version(Application.ProductVersion);
+                if (resultv2 < resultv1)
+                {
+                    MainForm.EnableAll.Enable(false);
+                    DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {resultv1}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                    if (result == DialogResult.Yes)
+                    {
+                        WebClient.DownloadFileAsync(new Uri("https://updates.example/LorsaFen/LorsaFen.exe"), "LorsaFenNew.exe");
+                        File.WriteAllBytes(@".\Updater.exe", Properties.Resources.Updater);
+                        MainForm.EnableAll.Enable(true);
+                        MainForm.ProgressBarForm.GetAmautLabel.Visible = true;
+                    }
+                }
+                else
+                {
+                    MainForm.EnableAll.Enable(true);
+                    Task.Delay(1000).ContinueWith(_ => MainForm.EnableAll.Enable(false));
+                }
+            });
+        }
+        private void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            MainForm.ProgressBarForm.GetAmautLabel.Text = string.Format("{0}%", e.ProgressPercentage);
+        }
+        private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            Process.Start(@".\Updater.exe");
+            MainForm.EnableAll.Enable(false);
+            MainForm.ProgressBarForm.GetAmautLabel.Visible = false;
+        }
+    }
+}
