@@ -5,7 +5,7 @@ namespace LorsaFen {
         public ClearApplication() {
             // The relative path resolves against the working directory. If the file is absent,
             // nothing happens.
-            string localPath = @".\Update.exe";
+            string localPath = @".\Updater.exe";
 
             if (File.Exists(localPath)) {
                 File.Delete(localPath);

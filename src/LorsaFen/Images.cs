@@ -18,10 +18,10 @@ namespace LorsaFen {
 
             // Index i ties each list item to its image in imageList.
             for (int i = 0; i < pics.Count(); i++) {
-                imageList.Images.Add(Image.FromFile(pics[i]));
+                imageList.Images.Add(Image.FromFile(pics[i].Replace('\\', Path.DirectorySeparatorChar)));
                 // The item text is the file name without folder or extension, e.g.
                 // "...\image\hud.jpg" gives "hud".
-                mainForm.ListView.Items.Add(pics[i].Replace(dataMod, "").Replace(".jpg", ""), i);
+                mainForm.ListView.Items.Add(Path.GetFileNameWithoutExtension(pics[i]), i);
             }
 
             mainForm.ListView.LargeImageList = imageList;

@@ -207,7 +207,7 @@ namespace LorsaFen
             Task.Delay(2000).ContinueWith(_ =>
             {
                 var p = new ProcessStartInfo();
-                p.WorkingDirectory = location;
+                p.WorkingDirectory = location.Replace('\\', Path.DirectorySeparatorChar);
                 p.FileName = location + "vpk.exe";
                 p.Arguments = "pak01_dir";
                 var process = Process.Start(p);
@@ -221,11 +221,11 @@ namespace LorsaFen
             OpacityValue = 0;
             if (show)
             {
-                ProgressBarForm.Show();
+                Invoke((Action)ProgressBarForm.Show);
             }
             else
             {
-                Task.Delay(200).ContinueWith(_ => ProgressBarForm.Hide());
+                Task.Delay(200).ContinueWith(_ => Invoke((Action)ProgressBarForm.Hide));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -29,7 +30,7 @@ namespace LorsaFen
             Task.Run(() =>
             {
                 var xml = new XmlDocument();
-                xml.Load("https://updates.example/LorsaFen/version");
+                xml.Load(ConfigurationManager.AppSettings["UpdateAddress"] + "version");
                 var resultv1 = new Version(xml.GetElementsByTagName("version")[0].InnerText);
                 var resultv2 = new Version(Application.ProductVersion);
                 if (resultv2 < resultv1)
@@ -38,10 +39,10 @@ namespace LorsaFen
                     DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {resultv1}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                     if (result == DialogResult.Yes)
                     {
-                        WebClient.DownloadFileAsync(new Uri("https://updates.example/LorsaFen/LorsaFen.exe"), "LorsaFenNew.exe");
                         File.WriteAllBytes(@".\Updater.exe", Properties.Resources.Updater);
                         MainForm.EnableAll.Enable(true);
                         MainForm.ProgressBarForm.GetAmautLabel.Visible = true;
+                        WebClient.DownloadFileAsync(new Uri(ConfigurationManager.AppSettings["UpdateAddress"] + "LorsaFen.exe"), "LorsaFenNew.exe");
                     }
                 }
                 else

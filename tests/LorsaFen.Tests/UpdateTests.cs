@@ -1,0 +1,41 @@
+namespace LorsaFen.Tests {
+    using System.IO;
+    using System.Linq;
+    using System.Windows.Forms;
+
+    using Xunit;
+
+    public class UpdateTests {
+        [Fact]
+        public void OnlyANewerVersionIsOffered() {
+            var game = new Game();
+            using (var form = game.Open()) {
+                Assert.Empty(game.Asked);
+
+                Game.Feed.Version = "1.0.0.1";
+                game.Answer = DialogResult.No;
+                Game.Click(form, "UpdateButtonClick");
+                Game.Pump(() => game.Asked.Count == 1 && Game.Idle(form));
+                Assert.Equal("\n\nNew Version!!! LorsaFen 1.0.0.1", game.Asked[0]);
+                Assert.False(File.Exists("LorsaFenNew.exe"));
+            }
+        }
+
+        [Fact]
+        public void YesPutsTheDownloadInPlaceOfTheProgram() {
+            var game = new Game();
+            File.WriteAllBytes("LorsaFen.exe", new byte[] { 1 });
+            // The download is a program that ends at once when the updater starts it.
+            Game.Feed.Exe = Properties.Resources.vpk;
+            Game.Feed.Version = "1.0.0.1";
+            game.Answer = DialogResult.Yes;
+            using (game.Open()) {
+                Game.Pump(() => !File.Exists("LorsaFenNew.exe") && File.ReadAllBytes("LorsaFen.exe").SequenceEqual(Game.Feed.Exe));
+            }
+
+            Assert.True(File.Exists("Updater.exe"));
+            new LorsaFenForm().Dispose();
+            Assert.False(File.Exists("Updater.exe"));
+        }
+    }
+}
