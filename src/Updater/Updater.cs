@@ -12,7 +12,7 @@ namespace Updater
     {
         static void Main()
         {
-            foreach (var process in Process.GetProcesses().Where(RunsLorsaFen))
+            foreach (var process in Process.GetProcessesByName("LorsaFen").Concat(Process.GetProcesses().Where(RunsLorsaFenOnMono)))
             {
                 process.Kill();
                 process.WaitForExit();
@@ -26,12 +26,17 @@ namespace Updater
         /// Under Mono the program runs as "mono LorsaFen.exe", whose process name is Mono's own, so
         /// its command line in /proc tells it apart there.
         /// </summary>
-        static bool RunsLorsaFen(Process process)
+        static bool RunsLorsaFenOnMono(Process process)
         {
-            var commandLine = "/proc/" + process.Id + "/cmdline";
-            return process.ProcessName == "LorsaFen"
-                || File.Exists(commandLine) && File.ReadAllText(commandLine).Split('\0').Skip(1)
+            try
+            {
+                return File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Skip(1)
                     .Any(argument => argument.Replace('\\', '/').Split('/').Last() == "LorsaFen.exe");
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
     }
 }

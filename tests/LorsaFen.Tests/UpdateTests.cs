@@ -29,8 +29,9 @@ namespace LorsaFen.Tests {
             Game.Feed.Exe = Properties.Resources.vpk;
             Game.Feed.Version = "1.0.0.1";
             game.Answer = DialogResult.Yes;
-            using (game.Open()) {
+            using (var form = game.Open()) {
                 Game.Pump(() => !File.Exists("LorsaFenNew.exe") && File.ReadAllBytes("LorsaFen.exe").SequenceEqual(Game.Feed.Exe));
+                Assert.Equal("100%", form.ProgressBarForm.GetAmautLabel.Text);
             }
 
             Assert.True(File.Exists("Updater.exe"));
