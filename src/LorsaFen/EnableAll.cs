@@ -1,4 +1,5 @@
 namespace LorsaFen {
+    using System;
     using System.Threading.Tasks;
 
     internal class EnableAll {
@@ -26,15 +27,15 @@ namespace LorsaFen {
             else {
                 this.MainForm.ProgressBarFormHide(false);
                 this.MainForm.ProgressBarEnabled = false;
-                // Controls come back 200 ms later, after this call has already returned.
-                Task.Delay(200).ContinueWith(_ => {
+                // Controls come back 200 ms later on the form's thread, after this call has already returned.
+                Task.Delay(200).ContinueWith(_ => this.MainForm.Invoke((Action)(() => {
                     this.MainForm.InstalButton.Enabled = true;
                     this.MainForm.ClearButton.Enabled = true;
                     this.MainForm.RemoveButton.Enabled = true;
                     this.MainForm.ComboBox.Enabled = true;
                     this.MainForm.UpdateButton.Enabled = true;
                     this.MainForm.CloseButton.Enabled = true;
-                });
+                })));
             }
         }
     }

@@ -9,7 +9,11 @@ namespace LorsaFen {
         public string Location { get; private set; }
 
         public bool Search() {
-            var location = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam").GetValue("InstallPath");
+            var location = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam")?.GetValue("InstallPath");
+            if (location == null) {
+                return false;
+            }
+
             var libraryPath = Path.Combine(location.ToString(), "steamapps", "libraryfolders.vdf");
 
             if (!File.Exists(libraryPath)) {

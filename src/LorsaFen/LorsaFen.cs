@@ -145,7 +145,7 @@ namespace LorsaFen
             {
                 EnableAll.Enable(true);
                 ProgressBarForm.GetAmautLabel.Visible = false;
-                Task.Delay(50).ContinueWith(_ => Directory.Delete(LocationDota + "\\materials\\lorsafen", true));
+                Task.Delay(50).ContinueWith(_ => Directory.Delete(LocationDota + "\\materials\\lorsafen", true)).ContinueWith(task => ShowError(task.Exception), TaskContinuationOptions.OnlyOnFaulted);
                 Task.Delay(2000).ContinueWith(_ => EnableAll.Enable(false));
             }
         }
@@ -174,25 +174,16 @@ namespace LorsaFen
                 {
                     ProgressBarFormHide(false);
                     ProgressBarEnabled = false;
-                    DialogResult result1 = MetroMessageBox.Show(this, "\n\nNothing Selected.", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (result1 == DialogResult.OK)
+                    Invoke((Action)(() =>
                     {
-                        EnableAll.Enable(false);
-                        ProgressBarForm.GetAmautLabel.Visible = false;
-                    }
-                }
-                for (int i = 0; i < list.Count(); i++)
-                {
-                    using (var zipFile = ZipFile.Read(LocationDota + "\\materials\\ensage_ui\\lorsafen_zip\\" + list[i] + ".zip"))
-                    {
-                        zipFile.ExtractAll(location + "pak01_dir");
-                        ProgressBarForm.GetAmautLabel.Visible = true;
-                        ProgressBarForm.GetAmautLabel.Text = $"{i + 1}/{list.Count()}";
-                        if (i == list.Count() - 1)
+                        DialogResult result1 = MetroMessageBox.Show(this, "\n\nNothing Selected.", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        if (result1 == DialogResult.OK)
                         {
-                            VPK(location);
+                            EnableAll.Enable(false);
+                            ProgressBarForm.GetAmautLabel.Visible = false;
                         }
-                    }
+                    }));
+                    return;
                 }
                 File.WriteAllBytes(location + "vpk.exe", Properties.Resources.vpk);
                 File.WriteAllBytes(location + "filesystem_stdio.dll", Properties.Resources.filesystem_stdio);
@@ -200,7 +191,23 @@ namespace LorsaFen
                 File.WriteAllBytes(location + "tier0_s.dll", Properties.Resources.tier0_s);
                 File.WriteAllBytes(location + "vstdlib.dll", Properties.Resources.vstdlib);
                 File.WriteAllBytes(location + "vstdlib_s.dll", Properties.Resources.vstdlib_s);
-            });
+                for (int i = 0; i < list.Count(); i++)
+                {
+                    using (var zipFile = ZipFile.Read(LocationDota + "\\materials\\ensage_ui\\lorsafen_zip\\" + list[i] + ".zip"))
+                    {
+                        zipFile.ExtractAll(location + "pak01_dir");
+                        Invoke((Action)(() =>
+                        {
+                            ProgressBarForm.GetAmautLabel.Visible = true;
+                            ProgressBarForm.GetAmautLabel.Text = $"{i + 1}/{list.Count()}";
+                        }));
+                        if (i == list.Count() - 1)
+                        {
+                            VPK(location);
+                        }
+                    }
+                }
+            }).ContinueWith(task => ShowError(task.Exception), TaskContinuationOptions.OnlyOnFaulted);
         }
         private void VPK(string location)
         {
@@ -210,9 +217,9 @@ namespace LorsaFen
                 p.WorkingDirectory = location.Replace('\\', Path.DirectorySeparatorChar);
                 p.FileName = location + "vpk.exe";
                 p.Arguments = "pak01_dir";
-                var process = Process.Start(p);
+                Process.Start(p).Dispose();
                 EnableAll.Enable(false);
-                ProgressBarForm.GetAmautLabel.Visible = false;
+                Invoke((Action)(() => ProgressBarForm.GetAmautLabel.Visible = false));
             });
         }
 
@@ -227,6 +234,19 @@ namespace LorsaFen
             {
                 Task.Delay(200).ContinueWith(_ => Invoke((Action)ProgressBarForm.Hide));
             }
+        }
+
+        /// <summary>
+        /// Ends work that failed: brings the controls back and shows what went wrong.
+        /// </summary>
+        public void ShowError(Exception exception)
+        {
+            EnableAll.Enable(false);
+            Invoke((Action)(() =>
+            {
+                ProgressBarForm.GetAmautLabel.Visible = false;
+                MetroMessageBox.Show(this, "\n\n" + exception.GetBaseException().Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }));
         }
 
         private void CloseButtonClick(object sender, EventArgs e)

@@ -33,24 +33,28 @@ namespace LorsaFen
                 xml.Load(ConfigurationManager.AppSettings["UpdateAddress"] + "version");
                 var resultv1 = new Version(xml.GetElementsByTagName("version")[0].InnerText);
                 var resultv2 = new Version(Application.ProductVersion);
-                if (resultv2 < resultv1)
+                // Asked and started on the form's thread, which the download then reports to.
+                MainForm.Invoke((Action)(() =>
                 {
-                    MainForm.EnableAll.Enable(false);
-                    DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {resultv1}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
-                    if (result == DialogResult.Yes)
+                    if (resultv2 < resultv1)
                     {
-                        File.WriteAllBytes(@".\Updater.exe", Properties.Resources.Updater);
-                        MainForm.EnableAll.Enable(true);
-                        MainForm.ProgressBarForm.GetAmautLabel.Visible = true;
-                        WebClient.DownloadFileAsync(new Uri(ConfigurationManager.AppSettings["UpdateAddress"] + "LorsaFen.exe"), "LorsaFenNew.exe");
+                        MainForm.EnableAll.Enable(false);
+                        DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {resultv1}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                        if (result == DialogResult.Yes)
+                        {
+                            File.WriteAllBytes(@".\Updater.exe", Properties.Resources.Updater);
+                            MainForm.EnableAll.Enable(true);
+                            MainForm.ProgressBarForm.GetAmautLabel.Visible = true;
+                            WebClient.DownloadFileAsync(new Uri(ConfigurationManager.AppSettings["UpdateAddress"] + "LorsaFen.exe"), "LorsaFenNew.exe");
+                        }
                     }
-                }
-                else
-                {
-                    MainForm.EnableAll.Enable(true);
-                    Task.Delay(1000).ContinueWith(_ => MainForm.EnableAll.Enable(false));
-                }
-            });
+                    else
+                    {
+                        MainForm.EnableAll.Enable(true);
+                        Task.Delay(1000).ContinueWith(_ => MainForm.EnableAll.Enable(false));
+                    }
+                }));
+            }).ContinueWith(task => MainForm.ShowError(task.Exception), TaskContinuationOptions.OnlyOnFaulted);
         }
         private void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
@@ -58,6 +62,11 @@ namespace LorsaFen
         }
         private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MainForm.ShowError(e.Error);
+                return;
+            }
             Process.Start(@".\Updater.exe");
             MainForm.EnableAll.Enable(false);
             MainForm.ProgressBarForm.GetAmautLabel.Visible = false;

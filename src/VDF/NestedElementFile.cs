@@ -9,12 +9,13 @@ namespace VDF {
         public Dictionary<string, NestedElement> Elements = new Dictionary<string, NestedElement>();
 
         public NestedElementFile(string fileName) {
-            TextReader obj = new StreamReader(fileName);
             var queue = new Queue<string>();
-            var item = obj.ReadLine();
-            while (item != null) {
-                queue.Enqueue(item);
-                item = obj.ReadLine();
+            using (TextReader obj = new StreamReader(fileName)) {
+                var item = obj.ReadLine();
+                while (item != null) {
+                    queue.Enqueue(item);
+                    item = obj.ReadLine();
+                }
             }
 
             // The loop ends only once NestedElement has dequeued every line. Dictionary.Add throws

@@ -1,7 +1,6 @@
 // A stand-in for the MetroFramework UI library, which no registry serves: only the members that
 // LorsaFen uses. The properties that only change looks are kept and do nothing.
 namespace MetroFramework {
-    using System;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -23,14 +22,9 @@ namespace MetroFramework {
 
     public static class MetroMessageBox {
         /// <summary>
-        /// Shows a modal box over the owner, on the owner's thread, and returns the button pressed.
+        /// Shows a modal box over the owner and returns the button pressed.
         /// </summary>
         public static DialogResult Show(IWin32Window owner, string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon) {
-            var control = owner as Control;
-            if (control != null && control.InvokeRequired) {
-                return (DialogResult)control.Invoke(new Func<DialogResult>(() => Show(owner, message, title, buttons, icon)));
-            }
-
             using (var box = new Form()) {
                 box.Text = title;
                 box.ClientSize = new Size(400, 160);

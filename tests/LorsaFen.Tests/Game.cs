@@ -25,6 +25,8 @@ namespace LorsaFen.Tests {
         static Game() {
             // Mono keeps the registry in this folder; it is read at the first use of Registry.
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "lorsafen-tests", "registry"));
+            // A control touched from a thread other than its own throws, as under a debugger on Windows.
+            Control.CheckForIllegalCrossThreadCalls = true;
         }
 
         public Game() {
@@ -41,6 +43,7 @@ namespace LorsaFen.Tests {
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam").SetValue("InstallPath", this.Steam);
             Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(root, "app")).FullName);
             Feed.Version = "1.0.0.0";
+            Feed.Exe = null;
         }
 
         public static Feed Feed { get; } = new Feed(ConfigurationManager.AppSettings["UpdateAddress"]);
@@ -110,7 +113,7 @@ namespace LorsaFen.Tests {
     }
 
     /// <summary>
-    /// The update feed: its version file, and Exe as LorsaFen.exe.
+    /// The update feed: its version file, and Exe as LorsaFen.exe, not found while Exe is null.
     /// </summary>
     internal class Feed {
         private readonly HttpListener listener = new HttpListener();
@@ -137,7 +140,13 @@ namespace LorsaFen.Tests {
                 }
 
                 var body = name == "version" ? Encoding.UTF8.GetBytes("<update><version>" + this.Version + "</version></update>") : this.Exe;
-                context.Response.OutputStream.Write(body, 0, body.Length);
+                if (body == null) {
+                    context.Response.StatusCode = 404;
+                }
+                else {
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                }
+
                 context.Response.Close();
             }
         }

@@ -84,12 +84,20 @@ namespace LorsaFen.Tests {
         }
 
         [Fact]
-        public void InstalWithNothingChosenSaysSo() {
+        public void InstalWithNothingChosenOrAPackMissingSaysSo() {
             var game = new Game();
+            var mods = Path.Combine(game.Dota, "materials", "lorsafen");
             using (var form = game.Open()) {
                 form.InstalButton.PerformClick();
                 Game.Pump(() => game.Asked.Count == 1 && Game.Idle(form));
                 Assert.Equal("\n\nNothing Selected.", game.Asked[0]);
+                Assert.Empty(Directory.GetFiles(mods));
+
+                File.Delete(Path.Combine(game.Dota, "materials", "ensage_ui", "lorsafen_zip", "hud.zip"));
+                Game.Choose(form, "hud");
+                form.InstalButton.PerformClick();
+                Game.Pump(() => game.Asked.Count == 2 && Game.Idle(form));
+                Assert.Contains("hud.zip", game.Asked[1]);
             }
         }
 

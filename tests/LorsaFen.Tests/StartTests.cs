@@ -2,6 +2,8 @@ namespace LorsaFen.Tests {
     using System;
     using System.IO;
 
+    using Microsoft.Win32;
+
     using Xunit;
 
     public class StartTests {
@@ -21,6 +23,10 @@ namespace LorsaFen.Tests {
             using (var form = new LorsaFenForm()) {
                 Assert.Equal(Path.Combine(library, "steamapps", "common", "dota 2 beta", "game", "dota"), form.LocationDota);
             }
+
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\WOW6432Node\Valve\Steam");
+            Assert.False(new Locator().Search());
+            Assert.False(new LocatorVDF().Search());
         }
 
         [Fact]

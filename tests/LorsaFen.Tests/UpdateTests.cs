@@ -38,5 +38,22 @@ namespace LorsaFen.Tests {
             new LorsaFenForm().Dispose();
             Assert.False(File.Exists("Updater.exe"));
         }
+
+        [Fact]
+        public void AFailedCheckOrDownloadSaysSoAndKeepsTheProgram() {
+            var game = new Game();
+            File.WriteAllBytes("LorsaFen.exe", new byte[] { 1 });
+            Game.Feed.Version = "new";
+            using (var form = game.Open()) {
+                Assert.Single(game.Asked);
+
+                Game.Feed.Version = "1.0.0.1";
+                game.Answer = DialogResult.Yes;
+                Game.Click(form, "UpdateButtonClick");
+                Game.Pump(() => game.Asked.Count == 3 && Game.Idle(form));
+                Assert.Contains("404", game.Asked[2]);
+                Assert.Equal(new byte[] { 1 }, File.ReadAllBytes("LorsaFen.exe"));
+            }
+        }
     }
 }
