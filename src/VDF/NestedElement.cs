@@ -10,8 +10,8 @@ namespace VDF {
     internal class NestedElement {
         private static readonly Regex Line = new Regex(@"^\s*""((?:[^""\\]|\\.)*)""(?:\s+""((?:[^""\\]|\\.)*)"")?\s*$");
 
-        public NestedElement(Queue<string> read) {
-            var line = Line.Match(read.Dequeue());
+        public NestedElement(Queue<string> lines) {
+            var line = Line.Match(lines.Dequeue());
             if (!line.Success) {
                 return;
             }
@@ -24,20 +24,20 @@ namespace VDF {
                 return;
             }
 
-            if (read.Count == 0 || read.Peek().Trim() != "{") {
+            if (lines.Count == 0 || lines.Peek().Trim() != "{") {
                 return;
             }
 
-            read.Dequeue();
-            while (read.Count > 0 && read.Peek().Trim() != "}") {
-                var child = new NestedElement(read);
+            lines.Dequeue();
+            while (lines.Count > 0 && lines.Peek().Trim() != "}") {
+                var child = new NestedElement(lines);
                 if (child.Ready) {
                     this.Children.Add(child.Name, child);
                 }
             }
 
-            if (read.Count > 0) {
-                read.Dequeue();
+            if (lines.Count > 0) {
+                lines.Dequeue();
             }
 
             this.Ready = true;

@@ -10,11 +10,11 @@ namespace VDF {
 
         public NestedElementFile(string fileName) {
             var queue = new Queue<string>();
-            using (TextReader obj = new StreamReader(fileName)) {
-                var item = obj.ReadLine();
-                while (item != null) {
-                    queue.Enqueue(item);
-                    item = obj.ReadLine();
+            using (TextReader reader = new StreamReader(fileName)) {
+                var line = reader.ReadLine();
+                while (line != null) {
+                    queue.Enqueue(line);
+                    line = reader.ReadLine();
                 }
             }
 

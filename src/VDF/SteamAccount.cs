@@ -1,10 +1,10 @@
 namespace VDF {
     internal class SteamAccount {
-        public SteamAccount(NestedElement uele) {
-            this.Name = uele.Name;
+        public SteamAccount(NestedElement element) {
+            this.Name = element.Name;
             // SteamID stays null when the element has no such child.
-            if (uele.Children.ContainsKey("SteamID")) {
-                this.SteamID = uele.Children["SteamID"].Value;
+            if (element.Children.ContainsKey("SteamID")) {
+                this.SteamID = element.Children["SteamID"].Value;
             }
         }
 

@@ -2,8 +2,8 @@ namespace VDF {
     using System.Collections.Generic;
 
     internal class VDFElement : NestedElement {
-        public VDFElement(Queue<string> read)
-            : base(read) {
+        public VDFElement(Queue<string> lines)
+            : base(lines) {
         }
 
         /// <summary>
