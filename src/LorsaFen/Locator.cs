@@ -8,19 +8,19 @@ namespace LorsaFen {
 
         public bool Search() {
             // This looks only in the Steam install folder, under the 32-bit registry view.
-            var location = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam")?.GetValue("InstallPath");
-            if (location == null) {
+            var installPath = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam")?.GetValue("InstallPath");
+            if (installPath == null) {
                 return false;
             }
 
-            var libraryPath = Path.Combine(location.ToString(), "steamapps", "common", "dota 2 beta", "game", "dota");
+            var gamePath = Path.Combine(installPath.ToString(), "steamapps", "common", "dota 2 beta", "game", "dota");
 
             // On false, Location keeps its earlier value.
-            if (!Directory.Exists(libraryPath)) {
+            if (!Directory.Exists(gamePath)) {
                 return false;
             }
 
-            this.Location = libraryPath;
+            this.Location = gamePath;
 
             return true;
         }

@@ -9,30 +9,29 @@ namespace LorsaFen {
         public string Location { get; private set; }
 
         public bool Search() {
-            var location = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam")?.GetValue("InstallPath");
-            if (location == null) {
+            var installPath = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Valve\Steam")?.GetValue("InstallPath");
+            if (installPath == null) {
                 return false;
             }
 
-            var libraryPath = Path.Combine(location.ToString(), "steamapps", "libraryfolders.vdf");
+            var libraryFoldersPath = Path.Combine(installPath.ToString(), "steamapps", "libraryfolders.vdf");
 
-            if (!File.Exists(libraryPath)) {
+            if (!File.Exists(libraryFoldersPath)) {
                 return false;
             }
 
-            VDFFile library = new VDFFile(libraryPath);
-            int number = 0;
+            VDFFile libraryFolders = new VDFFile(libraryFoldersPath);
             // Only numeric keys are treated as library entries. The first library that holds the
             // game folder wins.
-            foreach (var path in library.Elements["LibraryFolders"].Children) {
-                if (int.TryParse(path.Key, out number)) {
+            foreach (var library in libraryFolders.Elements["LibraryFolders"].Children) {
+                if (int.TryParse(library.Key, out _)) {
                     // Doubled backslashes in the stored path are collapsed before use.
-                    var currentPath = Path.Combine(path.Value.Value.Replace(@"\\", @"\"), "steamapps", "common", "dota 2 beta", "game", "dota");
-                    if (!Directory.Exists(currentPath)) {
+                    var gamePath = Path.Combine(library.Value.Value.Replace(@"\\", @"\"), "steamapps", "common", "dota 2 beta", "game", "dota");
+                    if (!Directory.Exists(gamePath)) {
                         continue;
                     }
 
-                    this.Location = currentPath;
+                    this.Location = gamePath;
                     break;
                 }
             }
