@@ -7,14 +7,14 @@ namespace LorsaFen {
 
     internal class Images {
         public Images(LorsaFenForm mainForm) {
-            string dataMod = mainForm.LocationDota + @"\materials\ensage_ui\lorsafen_zip\image\";
+            string imageFolder = mainForm.LocationDota + @"\materials\ensage_ui\lorsafen_zip\image\";
             // A missing folder leaves the list view untouched.
-            if (!Directory.Exists(dataMod)) {
+            if (!Directory.Exists(imageFolder)) {
                 return;
             }
 
             ImageList imageList = new ImageList {ImageSize = new Size(256, 156), ColorDepth = ColorDepth.Depth32Bit};
-            string[] pics = Directory.GetFiles(dataMod, "*.jpg");
+            string[] pics = Directory.GetFiles(imageFolder, "*.jpg");
 
             // Index i ties each list item to its image in imageList.
             for (int i = 0; i < pics.Count(); i++) {

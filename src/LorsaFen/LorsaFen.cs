@@ -71,14 +71,14 @@ namespace LorsaFen
             InitializeComponent();
             LorsaFenVer.Text = "LorsaFen " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             ProgressBarForm = new ProgressBarForm();
-            var Locator = new Locator();
-            if (!Locator.Search())
+            var locator = new Locator();
+            if (!locator.Search())
             {
-                var LocatorVDF = new LocatorVDF();
-                LocatorVDF.Search();
-                LocationDota = LocatorVDF.Location;
+                var locatorVDF = new LocatorVDF();
+                locatorVDF.Search();
+                LocationDota = locatorVDF.Location;
             }
-            else LocationDota = Locator.Location;
+            else LocationDota = locator.Location;
         }
         private void LorsaFenFormLoad(object sender, EventArgs e)
         {
@@ -106,11 +106,11 @@ namespace LorsaFen
                     ListView2.Items.Add(item);
                 }
             }
-            var isFolder = "./SelectedItems.txt";
-            File.WriteAllText(isFolder, string.Empty);
+            var selectedItemsFile = "./SelectedItems.txt";
+            File.WriteAllText(selectedItemsFile, string.Empty);
             foreach (var item in List)
             {
-                File.AppendAllText(isFolder, item + Environment.NewLine);
+                File.AppendAllText(selectedItemsFile, item + Environment.NewLine);
             }
         }
         private void ListView2Click(object sender, MouseEventArgs e)
@@ -131,11 +131,11 @@ namespace LorsaFen
                     ListView2.Items.Add(item);
                 }
             }
-            var isFolder = "./SelectedItems.txt";
-            File.WriteAllText(isFolder, string.Empty);
+            var selectedItemsFile = "./SelectedItems.txt";
+            File.WriteAllText(selectedItemsFile, string.Empty);
             foreach (var item in List)
             {
-                File.AppendAllText(isFolder, item + Environment.NewLine);
+                File.AppendAllText(selectedItemsFile, item + Environment.NewLine);
             }
         }
         private void RemoveButtonClick(object sender, EventArgs e)

@@ -6,9 +6,9 @@ namespace LorsaFen
     {
         public SelectedItems(LorsaFenForm MainForm)
         {
-            var isFolder = "./SelectedItems.txt";
-            if (!File.Exists(isFolder)) return;
-            var newItems = File.ReadAllLines(isFolder);
+            var selectedItemsFile = "./SelectedItems.txt";
+            if (!File.Exists(selectedItemsFile)) return;
+            var newItems = File.ReadAllLines(selectedItemsFile);
             foreach (var item in newItems)
             {
                 MainForm.ListView2.Items.Add(item);

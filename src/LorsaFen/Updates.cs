@@ -31,15 +31,15 @@ namespace LorsaFen
             {
                 var xml = new XmlDocument();
                 xml.Load(ConfigurationManager.AppSettings["UpdateAddress"] + "version");
-                var resultv1 = new Version(xml.GetElementsByTagName("version")[0].InnerText);
-                var resultv2 = new Version(Application.ProductVersion);
+                var feedVersion = new Version(xml.GetElementsByTagName("version")[0].InnerText);
+                var currentVersion = new Version(Application.ProductVersion);
                 // Asked and started on the form's thread, which the download then reports to.
                 MainForm.Invoke((Action)(() =>
                 {
-                    if (resultv2 < resultv1)
+                    if (currentVersion < feedVersion)
                     {
                         MainForm.EnableAll.Enable(false);
-                        DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {resultv1}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                        DialogResult result = MetroMessageBox.Show(MainForm, $"\n\nNew Version!!! LorsaFen {feedVersion}", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                         if (result == DialogResult.Yes)
                         {
                             File.WriteAllBytes(@".\Updater.exe", Properties.Resources.Updater);
