@@ -13,9 +13,9 @@ namespace LorsaFen {
         /// True means work is starting: it shows the progress bar and disables every control. False
         /// reverses this.
         /// </summary>
-        public void Enable(bool enabled) {
-            if (enabled) {
-                this.MainForm.ProgressBarFormHide(true);
+        public void Enable(bool working) {
+            if (working) {
+                this.MainForm.ShowProgressBarForm(true);
                 this.MainForm.ProgressBarEnabled = true;
                 this.MainForm.InstalButton.Enabled = false;
                 this.MainForm.ClearButton.Enabled = false;
@@ -25,7 +25,7 @@ namespace LorsaFen {
                 this.MainForm.CloseButton.Enabled = false;
             }
             else {
-                this.MainForm.ProgressBarFormHide(false);
+                this.MainForm.ShowProgressBarForm(false);
                 this.MainForm.ProgressBarEnabled = false;
                 // Controls come back 200 ms later on the form's thread, after this call has already returned.
                 Task.Delay(200).ContinueWith(_ => this.MainForm.Invoke((Action)(() => {

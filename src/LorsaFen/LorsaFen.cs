@@ -172,7 +172,7 @@ namespace LorsaFen
                 var list = List;
                 if (list.Count() <= 0)
                 {
-                    ProgressBarFormHide(false);
+                    ShowProgressBarForm(false);
                     ProgressBarEnabled = false;
                     Invoke((Action)(() =>
                     {
@@ -223,7 +223,7 @@ namespace LorsaFen
             });
         }
 
-        public void ProgressBarFormHide(bool show)
+        public void ShowProgressBarForm(bool show)
         {
             OpacityValue = 0;
             if (show)
