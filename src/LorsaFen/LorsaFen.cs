@@ -169,8 +169,7 @@ namespace LorsaFen
                 {
                     Directory.CreateDirectory(location);
                 }
-                var list = List;
-                if (list.Count() <= 0)
+                if (List.Count() <= 0)
                 {
                     ShowProgressBarForm(false);
                     ProgressBarEnabled = false;
@@ -191,17 +190,17 @@ namespace LorsaFen
                 File.WriteAllBytes(location + "tier0_s.dll", Properties.Resources.tier0_s);
                 File.WriteAllBytes(location + "vstdlib.dll", Properties.Resources.vstdlib);
                 File.WriteAllBytes(location + "vstdlib_s.dll", Properties.Resources.vstdlib_s);
-                for (int i = 0; i < list.Count(); i++)
+                for (int i = 0; i < List.Count(); i++)
                 {
-                    using (var zipFile = ZipFile.Read(LocationDota + "\\materials\\ensage_ui\\lorsafen_zip\\" + list[i] + ".zip"))
+                    using (var zipFile = ZipFile.Read(LocationDota + "\\materials\\ensage_ui\\lorsafen_zip\\" + List[i] + ".zip"))
                     {
                         zipFile.ExtractAll(location + "pak01_dir");
                         Invoke((Action)(() =>
                         {
                             ProgressBarForm.GetAmautLabel.Visible = true;
-                            ProgressBarForm.GetAmautLabel.Text = $"{i + 1}/{list.Count()}";
+                            ProgressBarForm.GetAmautLabel.Text = $"{i + 1}/{List.Count()}";
                         }));
-                        if (i == list.Count() - 1)
+                        if (i == List.Count() - 1)
                         {
                             VPK(location);
                         }
